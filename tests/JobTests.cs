@@ -1,0 +1,70 @@
+using UnityEngine;
+using Xunit;
+
+// The engine's scene is one for the whole process.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each job played as a player plays it: the example's scene, typed lines and the engine's frames.
+/// </summary>
+public class JobTests
+{
+    readonly Scene m_scene = new Scene();
+
+    [Fact]
+    public void StickMovesCharacterRelativeToItsCameraAboveThreshold()
+    {
+        m_scene.Play("100 Horizontal1=0.2 Vertical1=-0.2");
+        Assert.Equal(0, m_scene.Order.transform.position.magnitude, 3);
+
+        m_scene.Play("50 Horizontal1=1");
+        Vector3 moved = m_scene.Order.transform.position;
+        Assert.True(moved.x > 1 && System.Math.Abs(moved.z) < 0.01f);
+        Assert.InRange(m_scene.Order.transform.eulerAngles.y, 80, 100);
+
+        // The chaos player's camera looks along +x: pushing the stick up goes along +x too.
+        m_scene.ChaosCamera.transform.rotation = Quaternion.Euler(60, 90, 0);
+        m_scene.Play("50 Vertical2=1");
+        Vector3 chaos = m_scene.Chaos.transform.position;
+        Assert.True(chaos.x > 1 && System.Math.Abs(chaos.z - 12) < 0.01f);
+    }
+
+    [Fact]
+    public void CameraFollowsItsCharacterAtItsHeight()
+    {
+        m_scene.Play("50 Horizontal1=1 Vertical1=1");
+        Vector3 character = m_scene.Order.transform.position;
+        Vector3 camera = m_scene.OrderCamera.transform.position;
+        Assert.Equal(new[] { character.x, 10, character.z }, new[] { camera.x, camera.y, camera.z });
+        Assert.Equal(new Vector3(0, 10, 12).ToString(), m_scene.ChaosCamera.transform.position.ToString());
+    }
+
+    [Fact]
+    public void LockedChildStaysUprightWhileItsCharacterTurns()
+    {
+        Transform label = m_scene.Order.GetComponentInChildren<LockRotation>().transform;
+        m_scene.Play("30 Horizontal1=-1");
+        Assert.InRange(m_scene.Order.transform.eulerAngles.y, 260, 280);
+        Assert.Equal(1, label.forward.z, 3);
+        Assert.Equal((m_scene.Order.transform.position + new Vector3(0, 2, 0)).ToString(), label.position.ToString());
+    }
+
+    [Fact]
+    public void ArrowKeysMoveScoreAndMarkerUntilItsEnd()
+    {
+        m_scene.Play("5 RightArrow");
+        Assert.Equal(11, m_scene.Manager.Score);
+        Assert.Equal(10, m_scene.Marker.position.x, 3);
+
+        for (int i = 0; i < 14; i++)
+        {
+            m_scene.Play("1 RightArrow");
+        }
+        Assert.Equal(25, m_scene.Manager.Score);
+        Assert.Equal(100, m_scene.Marker.position.x, 3);
+
+        m_scene.Play("1 LeftArrow");
+        Assert.Equal(24, m_scene.Manager.Score);
+        Assert.Equal(100, m_scene.Marker.position.x, 3);
+    }
+}
