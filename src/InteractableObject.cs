@@ -10,12 +10,8 @@ public class InteractableObject : MonoBehaviour
     [SerializeField] protected Canvas worldSpaceCanvasPrefab;
     [SerializeField] protected bool isStartingChaos;
 
-    /// <summary>
-    /// points has no SerializeField, so it is never set from the inspector and stays at its default
-    /// unless a subclass assigns it.
-    /// </summary>
     [Header("Set points positive, thanks")]
-    protected int points;
+    [SerializeField] protected int points;
 
     protected Animator m_animator;
     Slider m_scroll;
@@ -30,8 +26,9 @@ public class InteractableObject : MonoBehaviour
     void Start()
     {
         m_animator = GetComponent<Animator>();
-        // The first interaction always counts down from toChaosTime, whatever the starting state.
-        m_counter = toChaosTime;
+        // The first interaction is the other side's, counting down its own time.
+        m_isInteracterChaos = !isStartingChaos;
+        m_counter = isStartingChaos ? toOrderTime : toChaosTime;
 
         // Each interactable gets its own world-space canvas whose Slider shows progress; it must
         // contain a Slider, found just below.
@@ -107,9 +104,7 @@ public class InteractableObject : MonoBehaviour
 
             if(m_isInteracterChaos)
             {
-                // Subtraction binds before division, so this is toOrderTime minus the elapsed
-                // fraction, not a 0..1 fraction like the other branch.
-                float test = toOrderTime - (toOrderTime-m_counter) / toOrderTime;
+                float test = m_counter / toChaosTime;
                 
                 if(test > 0)
                 {
@@ -118,7 +113,7 @@ public class InteractableObject : MonoBehaviour
             }
             else
             {
-                float test = m_counter / toChaosTime;
+                float test = m_counter / toOrderTime;
 
                 if (test > 0)
                 {
@@ -145,6 +140,7 @@ public class InteractableObject : MonoBehaviour
             m_animator.SetBool("ToChaos", false);
             GameManager.Instance.ModifyScore(-points);
         }
+        m_isInteracterChaos = !m_isInteracterChaos;
     }
 
     public virtual void Interact(bool amIChaos, float myMulti)
@@ -154,8 +150,8 @@ public class InteractableObject : MonoBehaviour
             return;
         }
 
-        // Only the side matching m_isInteracterChaos may progress the object; nothing here changes
-        // that flag.
+        // Only the side matching m_isInteracterChaos may progress the object; each flip hands it to
+        // the other side.
         if (m_isInteracterChaos != amIChaos)
         {
             return;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's scene is one for the whole process.
@@ -66,5 +67,52 @@ public class JobTests
         m_scene.Play("1 LeftArrow");
         Assert.Equal(24, m_scene.Manager.Score);
         Assert.Equal(100, m_scene.Marker.position.x, 3);
+    }
+
+    [Fact]
+    public void ChaosFlipsObjectThenOrderFlipsItBack()
+    {
+        Animator animator = m_scene.Vase.GetComponent<Animator>();
+        m_scene.Play("1");
+        Slider slider = m_scene.Vase.GetComponentInChildren<Slider>();
+        m_scene.Chaos.transform.position = m_scene.Vase.transform.position;
+        m_scene.Play("25 A_Button2=1");
+        Assert.InRange(slider.value, 0.45f, 0.55f);
+        Assert.False(animator.GetBool("ToChaos"));
+
+        m_scene.Play("40 A_Button2=1");
+        Assert.True(animator.GetBool("ToChaos") && !animator.GetBool("ToOrder"));
+        Assert.Equal(13, m_scene.Manager.Score);
+
+        // The order side's turn, over toOrderTime: twice as long.
+        m_scene.Order.transform.position = m_scene.Vase.transform.position;
+        m_scene.Play("60 A_Button1=1");
+        Assert.InRange(slider.value, 0.35f, 0.45f);
+        Assert.False(animator.GetBool("ToOrder"));
+
+        m_scene.Play("50 A_Button1=1");
+        Assert.True(animator.GetBool("ToOrder") && !animator.GetBool("ToChaos"));
+        Assert.Equal(10, m_scene.Manager.Score);
+    }
+
+    [Fact]
+    public void ObjectStartingInChaosWaitsForOrderOverItsTime()
+    {
+        Animator animator = m_scene.Vase.GetComponent<Animator>();
+        Scene.Set(m_scene.Vase, "isStartingChaos", true);
+        m_scene.Play("1");
+        Assert.Equal("Chaos", animator.state);
+
+        m_scene.Chaos.transform.position = m_scene.Vase.transform.position;
+        m_scene.Play("100 A_Button2=1");
+        Assert.Equal(1, m_scene.Vase.GetComponentInChildren<Slider>().value);
+        Assert.Equal(10, m_scene.Manager.Score);
+
+        m_scene.Order.transform.position = m_scene.Vase.transform.position;
+        m_scene.Play("70 A_Button1=1");
+        Assert.False(animator.GetBool("ToOrder"));
+        m_scene.Play("40 A_Button1=1");
+        Assert.True(animator.GetBool("ToOrder") && !animator.GetBool("ToChaos"));
+        Assert.Equal(7, m_scene.Manager.Score);
     }
 }
