@@ -3,11 +3,11 @@ using UnityEngine;
 public class Door : InteractableObject
 {
     [SerializeField] bool m_isClosed = false;
-    void Start()
-    {}
 
     void Update()
-    {}
+    {
+        ProcessInteraction();
+    }
 
     /// <summary>
     /// Door flips on its own closed flag rather than on who interacts; the counter must run down
@@ -20,6 +20,7 @@ public class Door : InteractableObject
             if (m_counter <= 0)
             {
                 m_triggered = false;
+                m_isClosed = !m_isClosed;
             }
             else
             {

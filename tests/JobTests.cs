@@ -115,4 +115,24 @@ public class JobTests
         Assert.True(animator.GetBool("ToOrder") && !animator.GetBool("ToChaos"));
         Assert.Equal(7, m_scene.Manager.Score);
     }
+
+    [Fact]
+    public void PressOpensClosedDoorAfterItsCountdownThenNextPressClosesIt()
+    {
+        Animator animator = m_scene.Door.GetComponent<Animator>();
+        m_scene.Play("1");
+        m_scene.Order.transform.position = m_scene.Door.transform.position;
+        m_scene.Play("1 A_Button1=1");
+        m_scene.Play("40");
+        Assert.False(animator.GetBool("ToChaos"));
+
+        m_scene.Play("20");
+        Assert.True(animator.GetBool("ToChaos") && !animator.GetBool("ToOrder"));
+        Assert.Equal(13, m_scene.Manager.Score);
+
+        m_scene.Play("1 A_Button1=1");
+        m_scene.Play("110");
+        Assert.True(animator.GetBool("ToOrder") && !animator.GetBool("ToChaos"));
+        Assert.Equal(10, m_scene.Manager.Score);
+    }
 }
