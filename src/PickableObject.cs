@@ -16,13 +16,6 @@ public class PickableObject : MonoBehaviour
 
     void Start()
     {
-        // myPlayer is the OrderChar whenever one exists, so objects are checked against it even
-        // when the other player touches them.
-        myPlayer = FindObjectOfType<OrderChar>();
-
-        if (!myPlayer)
-        { myPlayer = FindObjectOfType<ChaosChar>(); }
-
         triggerCol = GetComponent<SphereCollider>();
         triggerCol.isTrigger = true;
         // Pickup radius is forced to 1 whatever the inspector says.
@@ -36,6 +29,7 @@ public class PickableObject : MonoBehaviour
     {
         if(other.tag == "Player")
         {
+            myPlayer = other.GetComponent<Character>();
             PickableObject playerObject = myPlayer.MyObject;
 
             // Only picked up when its side matches and the holder is empty; the object is hidden

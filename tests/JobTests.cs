@@ -135,4 +135,35 @@ public class JobTests
         Assert.True(animator.GetBool("ToOrder") && !animator.GetBool("ToChaos"));
         Assert.Equal(10, m_scene.Manager.Score);
     }
+
+    [Fact]
+    public void EachSidePicksUpItsOwnItemOnly()
+    {
+        m_scene.Play("1");
+        m_scene.Chaos.transform.position = m_scene.OrderItem.transform.position;
+        m_scene.Play("2");
+        Assert.Null(m_scene.Chaos.MyObject);
+        Assert.Null(m_scene.Order.MyObject);
+
+        m_scene.Order.transform.position = m_scene.OrderItem.transform.position;
+        m_scene.Chaos.transform.position = m_scene.ChaosItem.transform.position;
+        m_scene.Play("2");
+        Assert.Same(m_scene.OrderItem, m_scene.Order.MyObject);
+        Assert.Same(m_scene.ChaosItem, m_scene.Chaos.MyObject);
+        Assert.Same(m_scene.OrderItem.Image, m_scene.Slot1.texture);
+        Assert.Same(m_scene.ChaosItem.Image, m_scene.Slot2.texture);
+        Assert.False(m_scene.OrderItem.GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Fact]
+    public void UsingHeldItemMovesScoreAndEmptiesHandsAndSlot()
+    {
+        m_scene.Play("1");
+        m_scene.Order.transform.position = m_scene.OrderItem.transform.position;
+        m_scene.Play("2");
+        m_scene.Play("1 B_Button1=1");
+        Assert.Equal(8, m_scene.Manager.Score);
+        Assert.Null(m_scene.Order.MyObject);
+        Assert.Equal("none", m_scene.Slot1.texture.name);
+    }
 }
