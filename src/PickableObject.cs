@@ -52,7 +52,16 @@ public class PickableObject : MonoBehaviour
             if (spawnPrefab)
             {
                 // Spawns at the holder's position, not the acting player's.
-                Instantiate(spawnPrefab, myPlayer.transform.position, Quaternion.identity);
+                Dirt dirt = Instantiate(spawnPrefab, myPlayer.transform.position, Quaternion.identity).GetComponent<Dirt>();
+                if (dirt)
+                {
+                    dirt.Initialize(points);
+                }
+            }
+
+            if (actingPlayer is OrderChar)
+            {
+                ((OrderChar)actingPlayer).UseBroom();
             }
 
             // Using an item applies its points; the sign of the field decides which side gains.

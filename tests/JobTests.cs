@@ -166,4 +166,27 @@ public class JobTests
         Assert.Null(m_scene.Order.MyObject);
         Assert.Equal("none", m_scene.Slot1.texture.name);
     }
+
+    [Fact]
+    public void DirtStaysUntilOrderCleansItWithItsBroomInUse()
+    {
+        m_scene.Play("1");
+        m_scene.Chaos.transform.position = m_scene.ChaosItem.transform.position;
+        m_scene.Play("2");
+        m_scene.Play("1 B_Button2=1");
+        m_scene.Play("200");
+        Dirt dirt = Assert.Single(Object.FindObjectsOfType<Dirt>());
+        Assert.Equal(12, m_scene.Manager.Score);
+
+        m_scene.Order.transform.position = m_scene.OrderItem.transform.position;
+        m_scene.Play("2");
+        m_scene.Play("1 B_Button1=1");
+        m_scene.Order.transform.position = dirt.transform.position;
+        m_scene.Play("90");
+        Assert.Single(Object.FindObjectsOfType<Dirt>());
+
+        m_scene.Play("20");
+        Assert.Empty(Object.FindObjectsOfType<Dirt>());
+        Assert.Equal(8, m_scene.Manager.Score);
+    }
 }
