@@ -2,11 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The engine's scene is one for the whole process.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 /// <summary>
-/// Each job played as a player plays it: the example's scene, typed lines and the engine's frames.
+/// Each job played as a player plays it: the example's scene, typed lines and the engine's frames. The
+/// engine's scene is one for the process, so these tests stay in one class, which runs them in turn.
 /// </summary>
 public class JobTests
 {
