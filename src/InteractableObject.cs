@@ -32,7 +32,7 @@ public class InteractableObject : MonoBehaviour
 
         // Each interactable gets its own world-space canvas whose Slider shows progress; it must
         // contain a Slider, found just below.
-        Instantiate(worldSpaceCanvasPrefab, transform.position, new Quaternion(90, 0, 0, 0), transform);
+        Instantiate(worldSpaceCanvasPrefab, transform.position, Quaternion.Euler(90, 0, 0), transform);
         m_scroll = gameObject.GetComponentInChildren<Slider>();
 
         if(isStartingChaos)

@@ -73,6 +73,8 @@ public class JobTests
         Animator animator = m_scene.Vase.GetComponent<Animator>();
         m_scene.Play("1");
         Slider slider = m_scene.Vase.GetComponentInChildren<Slider>();
+        // Its canvas is tilted 90 degrees to lie flat, its face up.
+        Assert.Equal(-1, slider.transform.forward.y, 3);
         m_scene.Chaos.transform.position = m_scene.Vase.transform.position;
         m_scene.Play("25 A_Button2=1");
         Assert.InRange(slider.value, 0.45f, 0.55f);
