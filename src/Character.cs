@@ -33,7 +33,7 @@ public class Character : MonoBehaviour
 
         // Converts the camera yaw from degrees to radians and negates it, so stick input is
         // rotated into camera-relative world space.
-        float angle = -m_playerCamera.transform.eulerAngles.y / 180 * 3.1415927f;
+        float angle = -m_playerCamera.transform.eulerAngles.y / 180 * Mathf.PI;
 
         // Input below the threshold on both axes is treated as stick noise; no force and no
         // turning happen.

@@ -93,6 +93,7 @@ public struct Quaternion
 
 public static class Mathf
 {
+    public const float PI = (float)Math.PI;
     public const float Deg2Rad = (float)(Math.PI / 180);
     public const float Rad2Deg = (float)(180 / Math.PI);
 
