@@ -104,20 +104,20 @@ public class InteractableObject : MonoBehaviour
 
             if(m_isInteracterChaos)
             {
-                float test = m_counter / toChaosTime;
+                float progress = m_counter / toChaosTime;
                 
-                if(test > 0)
+                if(progress > 0)
                 {
-                    m_scroll.value = test;
+                    m_scroll.value = progress;
                 }
             }
             else
             {
-                float test = m_counter / toOrderTime;
+                float progress = m_counter / toOrderTime;
 
-                if (test > 0)
+                if (progress > 0)
                 {
-                    m_scroll.value = test;
+                    m_scroll.value = progress;
                 }
             }
             return;
