@@ -14,7 +14,7 @@ public class InteractableObject : MonoBehaviour
     [SerializeField] protected int points;
 
     protected Animator m_animator;
-    Slider m_scroll;
+    Slider m_slider;
 
 
     protected bool m_triggered;
@@ -33,7 +33,7 @@ public class InteractableObject : MonoBehaviour
         // Each interactable gets its own world-space canvas whose Slider shows progress; it must
         // contain a Slider, found just below.
         Instantiate(worldSpaceCanvasPrefab, transform.position, Quaternion.Euler(90, 0, 0), transform);
-        m_scroll = gameObject.GetComponentInChildren<Slider>();
+        m_slider = gameObject.GetComponentInChildren<Slider>();
 
         if(isStartingChaos)
         {
@@ -59,11 +59,11 @@ public class InteractableObject : MonoBehaviour
 
                 if(m_isInteracterChaos)
                 {
-                    m_scroll.value = toChaosTime - (toChaosTime - m_counter);
+                    m_slider.value = toChaosTime - (toChaosTime - m_counter);
                 }
                 else
                 {
-                    m_scroll.value = toOrderTime - (toOrderTime - m_counter);
+                    m_slider.value = toOrderTime - (toOrderTime - m_counter);
                 }
                 return;
             }
@@ -108,7 +108,7 @@ public class InteractableObject : MonoBehaviour
                 
                 if(progress > 0)
                 {
-                    m_scroll.value = progress;
+                    m_slider.value = progress;
                 }
             }
             else
@@ -117,7 +117,7 @@ public class InteractableObject : MonoBehaviour
 
                 if (progress > 0)
                 {
-                    m_scroll.value = progress;
+                    m_slider.value = progress;
                 }
             }
             return;
