@@ -21,13 +21,13 @@ public class ChaosChar : Character
         {
             InteractableObject obj = other.gameObject.GetComponent<InteractableObject>();
 
-            if (lf_interaction)
+            if (m_tryingInteraction)
             {
                 obj.Interact(true, m_interactSpeed);
             }
             // The press is consumed by the first interactable touched this physics step, even when
             // the flag was already false.
-            lf_interaction = false;
+            m_tryingInteraction = false;
         }
     }
 }

@@ -16,7 +16,7 @@ public class Character : MonoBehaviour
 
     public PickableObject myObject;
 
-    protected bool lf_interaction;
+    protected bool m_tryingInteraction;
     protected bool amIOrderChar;
 
     protected SphereCollider triggerCol;
@@ -61,19 +61,19 @@ public class Character : MonoBehaviour
         {
             InteractableObject obj = other.gameObject.GetComponent<InteractableObject>();
 
-            // lf_interaction is set by a button press and cleared here, so one press reaches one
+            // m_tryingInteraction is set by a button press and cleared here, so one press reaches one
             // trigger step.
-            if (lf_interaction)
+            if (m_tryingInteraction)
             {
                  obj.Interact(false, m_interactSpeed);
             }
-            lf_interaction = false;
+            m_tryingInteraction = false;
         }
     }
 
     public void InteractWithObject()
     {
-        lf_interaction = true;
+        m_tryingInteraction = true;
     }
 
     public void UseObject()
@@ -85,7 +85,7 @@ public class Character : MonoBehaviour
     }
 
     #region Accessor
-    public bool TryingInteraction  { get { return lf_interaction; } set { lf_interaction = value; } }
+    public bool TryingInteraction  { get { return m_tryingInteraction; } set { m_tryingInteraction = value; } }
     public bool AmIOrderChar { get { return amIOrderChar; } set { amIOrderChar = value; } }
 
     public float InteractSpeed { get { return m_interactSpeed; } set { m_interactSpeed = value;  } }

@@ -41,11 +41,11 @@ public class OrderChar : Character
         {
             InteractableObject obj = other.gameObject.GetComponent<InteractableObject>();
 
-            if (lf_interaction)
+            if (m_tryingInteraction)
             {
                 obj.Interact(false, m_interactSpeed);
             }
-            lf_interaction = false;
+            m_tryingInteraction = false;
         }
     }
 
