@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
 
         // Score is clamped only for display; m_actualScore itself can go below zero or above
         // maxScore. maxScore of zero gives a non-finite percent.
-        float percent = (float)m_actualScore / (float)maxScore;
+        float percent = (float)m_actualScore / maxScore;
 
         if(percent < 0)
         {
