@@ -61,8 +61,8 @@ public class Character : MonoBehaviour
         {
             InteractableObject obj = other.gameObject.GetComponent<InteractableObject>();
 
-            // m_tryingInteraction is set by a button press and cleared here, so one press reaches one
-            // trigger step.
+            // m_tryingInteraction is set by a button press and cleared here, so one press reaches
+            // one trigger step.
             if (m_tryingInteraction)
             {
                  obj.Interact(false, m_interactSpeed);
